@@ -6,7 +6,7 @@ namespace DeltaEncode
 	{
 		static void Main(string[] args)
 		{
-			byte first;
+			byte current;
 			// The first byte is written unchanged because it is diffed against zero.
 			byte last = 0;
 			if (args.Length > 0)
@@ -28,10 +28,10 @@ namespace DeltaEncode
 						// empty input gives an empty output.
 						while (input.Position < input.Length)
 						{
-							first = (byte)input.ReadByte();
+							current = (byte)input.ReadByte();
 							// Subtraction wraps modulo 256, so 10 after 250 is written as 16.
-							f.WriteByte((byte)(first - last));
-							last = first;
+							f.WriteByte((byte)(current - last));
+							last = current;
 						}
 					}
 				}
