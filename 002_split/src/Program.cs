@@ -28,17 +28,17 @@ namespace split
                         }
 
                         Console.WriteLine(trg);
-                        using (FileStream user = File.Create(trg))
+                        using (FileStream part = File.Create(trg))
                         {
                             byte b;
 
                             while (i < size && file.Position < file.Length)
                             {
                                 b = (byte)file.ReadByte();
-                                user.WriteByte(b);
+                                part.WriteByte(b);
                                 i++;
                             }
-                            user.Close();
+                            part.Close();
                         }
                         n++;
                     }
