@@ -30,12 +30,9 @@ namespace split
                         Console.WriteLine(trg);
                         using (FileStream part = File.Create(trg))
                         {
-                            byte b;
-
                             while (i < size && file.Position < file.Length)
                             {
-                                b = (byte)file.ReadByte();
-                                part.WriteByte(b);
+                                part.WriteByte((byte)file.ReadByte());
                                 i++;
                             }
                             part.Close();
